@@ -132,7 +132,7 @@ public abstract class Button : MonoBehaviour {
 			if(DefaultOption == ButtonOption.Down && GetButtonDown() ||
 			   DefaultOption == ButtonOption.Up && GetButtonUp() ||
 			   DefaultOption == ButtonOption.Pressed && GetButtonPressed() ||
-			   DefaultOption == ButtonOption.Down && GetButtonClick() ){
+			   DefaultOption == ButtonOption.Click && GetButtonClick() ){
 			if(!IsInvoking("OnChack")){
 				Invoke("OnChack", SendTime);
 			}
@@ -380,7 +380,4 @@ public abstract class Button : MonoBehaviour {
 	/// </returns>
 	protected abstract bool GetCheck();
 	
-}
-public enum ButtonOption{
-	Down,Up, Pressed, Click
 }
