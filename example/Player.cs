@@ -92,6 +92,17 @@ public static class Player {
 			Console.WriteLine("no object " + words[1]);
 			return false;
 		}
+		Vector3 best = Seen(target);
+		if (best.z == 0) {
+			Console.WriteLine(words[1] + " is not on screen");
+			return false;
+		}
+		Input.mousePosition = new Vector3((float)Math.Round(best.x), (float)Math.Round(best.y), 0);
+		return true;
+	}
+
+	/// <summary>Where the nearest enabled camera that shows the object sees it; z is 0 where none does.</summary>
+	static Vector3 Seen(GameObject target) {
 		Vector3 best = Vector3.zero;
 		foreach (GameObject go in Engine.Objects()) {
 			Camera cam = go.GetComponent<Camera>();
@@ -102,12 +113,7 @@ public static class Player {
 				}
 			}
 		}
-		if (best.z == 0) {
-			Console.WriteLine(words[1] + " is not on screen");
-			return false;
-		}
-		Input.mousePosition = new Vector3((float)Math.Round(best.x), (float)Math.Round(best.y), 0);
-		return true;
+		return best;
 	}
 
 	/// <summary>finger X Y [SECONDS] puts one finger tip at X Y millimetres, gliding there over SECONDS; finger off takes it away.</summary>
@@ -127,10 +133,10 @@ public static class Player {
 		}
 	}
 
-	/// <summary>The scene's name, each enabled renderer's object with its texture, and each shown text.</summary>
+	/// <summary>The scene's name, each enabled renderer on screen with its texture, and each shown text.</summary>
 	static void Show() {
 		Console.WriteLine("scene " + Application.loadedLevelName);
-		foreach (GameObject go in Engine.Objects()) {
+		foreach (GameObject go in Engine.Objects().FindAll(go => Seen(go).z != 0)) {
 			Renderer r = go.GetComponent<Renderer>();
 			TextMesh text = go.GetComponent<TextMesh>();
 			if (text && (!r || r.enabled)) {

@@ -237,6 +237,7 @@ public static class Scenes {
 		rope.chainsOrient = (int)Orient.right;
 		rope.meshRenderer = rope.gameObject.AddComponent<SkinnedMeshRenderer>();
 		rope.meshRenderer.sharedMesh = new Mesh { name = "Rope" };
+		rope.meshRenderer.sharedMaterial.mainTexture = Tex("Rope");
 	}
 
 	static Spider Spider() {
@@ -270,7 +271,7 @@ public static class Scenes {
 	/// <summary>A web with three holes, each with its star, and the level's decorations.</summary>
 	static GameObject Level(int n) {
 		GameObject level = Make("Level_" + n, null, G);
-		GameObject web = Make("Web", level.transform, new Vector3(0, 0.3f, 3), 1, Web);
+		GameObject web = Make("Web", level.transform, new Vector3(0, 0.8f, 3), 1, Web);
 		web.transform.localScale = new Vector3(3, 3, 0.05f);
 		web.tag = "SpidersWeb";
 		Show(web, "Web").gameObject.AddComponent<BoxCollider>();
@@ -280,7 +281,7 @@ public static class Scenes {
 		s.anim = star.AddComponent<Animation>();
 		s.rend = Show(star, "StarGold");
 		Engine.Prefab(star);
-		Vector3[] holes = { new Vector3(-0.6f, 0.5f, 3), new Vector3(0, 0.5f, 3), new Vector3(0.6f, 0.5f, 3) };
+		Vector3[] holes = { new Vector3(-0.6f, 1.2f, 3), new Vector3(0, 1.2f, 3), new Vector3(0.6f, 1.2f, 3) };
 		for (int k = 0; k < holes.Length; k++) {
 			GameObject hole = Make("Hole" + (k + 1), level.transform, holes[k], 1, Web);
 			hole.transform.localScale = new Vector3(0.3f, 0.3f, 0.4f);
@@ -290,7 +291,10 @@ public static class Scenes {
 			score.Score = 100;
 			score.starPrefab = star.transform;
 		}
-		GameObject comp = Make("Comp", level.transform, new Vector3(1.2f, -0.6f, 2.5f), 0.4f);
+		GameObject ground = Make("Ground", level.transform, new Vector3(0, -0.7f, 1.6f));
+		ground.transform.localScale = new Vector3(3, 0.2f, 2.6f);
+		Show(ground, "Ground").gameObject.AddComponent<BoxCollider>();
+		GameObject comp = Make("Comp", level.transform, new Vector3(0.6f, -0.4f, 1.5f), 0.4f);
 		comp.AddComponent<BoxCollider>();
 		comp.AddComponent<Light>().enabled = false;
 		Comp c = comp.AddComponent<Comp>();
@@ -299,7 +303,7 @@ public static class Scenes {
 		Set(c, "tex2", Tex("CompOn"));
 		Set(c, "parent", Show(Make("CompScreen", comp.transform, Vector3.zero), "CompOff").gameObject);
 		Set(c, "diskBone", Make("Disk", comp.transform, Vector3.up).transform);
-		LvacqiMeqena machine = Make("Machine", level.transform, new Vector3(-1.2f, -0.6f, 2.5f)).AddComponent<LvacqiMeqena>();
+		LvacqiMeqena machine = Make("Machine", level.transform, new Vector3(-1, -0.4f, 2)).AddComponent<LvacqiMeqena>();
 		machine.gameObject.AddComponent<AudioSource>().clip = Clip("MachineSound");
 		Set(machine, "door", Show(Make("Door", machine.transform, Vector3.zero), "Door").transform);
 		Set(machine, "baraban", Show(Make("Drum", machine.transform, Vector3.up), "Drum").transform);

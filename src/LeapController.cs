@@ -70,6 +70,12 @@ public class LeapController : MonoBehaviour
         LeapInput.PointableUpdated += LeapTouchFound;
         LeapInput.PointableLost += LeapTouchLost;
     }
+    void OnDestroy () {
+        LeapInput.PointableFound -= LeapTouchFound;
+        LeapInput.PointableUpdated -= LeapTouchUpdate;
+        LeapInput.PointableUpdated -= LeapTouchFound;
+        LeapInput.PointableLost -= LeapTouchLost;
+    }
     public LayerMask ropeTake;
     private LayerMask _ropeTake;
     bool ropeIsTake = false;

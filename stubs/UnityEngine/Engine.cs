@@ -30,10 +30,12 @@ namespace UnityEngine {
 
 		/// <summary>Destroys every object and forgets the scenes, resources, time, input and prefs.</summary>
 		public static void Reset() {
+			foreach (GameObject go in objects.FindAll(go => !go.keep)) {
+				DestroyNow(go);
+			}
 			foreach (GameObject go in objects.ToArray()) {
 				DestroyNow(go);
 			}
-			objects.Clear();
 			pending.Clear();
 			destroying.Clear();
 			invokes.Clear();
