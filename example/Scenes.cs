@@ -48,7 +48,8 @@ public static class Scenes {
 		GameObject check = Make("CheckSphere", null, Vector3.zero);
 		Show(Make("CheckMark", check.transform, Vector3.zero, 0.05f), "CheckMark").enabled = false;
 		gc.checkSphere = Engine.Prefab(check);
-		GameObject loading = Make("Preloader", root.transform, new Vector3(0, 15, -5), 1, Gui);
+		Transform holder = Make("Loading", root.transform, new Vector3(0, 15, 0)).transform;
+		GameObject loading = Make("Preloader", holder, new Vector3(0, 0, -5), 1, Gui);
 		loading.transform.localScale = new Vector3(80, 40, 0.1f);
 		Show(loading, "Loading0");
 		Preloader preloader = loading.AddComponent<Preloader>();
@@ -57,8 +58,8 @@ public static class Scenes {
 		for (int i = 0; i < 15; i++) {
 			preloader.textures[i] = Tex("Loading" + i);
 		}
-		preloader.plane = Show(Make("PreloaderPlane", root.transform, new Vector3(0, 15, -4.9f)), "LoadingBack");
-		preloader.cam = Make("PreloaderCamera", root.transform, new Vector3(0, 15, -10)).AddComponent<Camera>();
+		preloader.plane = Show(Make("PreloaderPlane", holder, new Vector3(0, 0, -4.9f)), "LoadingBack");
+		preloader.cam = Make("PreloaderCamera", holder, new Vector3(0, 0, -10)).AddComponent<Camera>();
 		preloader.cam.orthographic = true;
 		Set(gc, "preloader", preloader);
 		Engine.Prefab(root);
@@ -110,10 +111,12 @@ public static class Scenes {
 		splash.gameObject.AddComponent<HideTutorial>();
 		Text("Title", gui, 0, 12, "Spider Sling", false).gameObject.AddComponent<TextHide>();
 		Text("Subtitle", gui, 0, 10, "Shoot the spiders through the webs", false).gameObject.AddComponent<TextHide>();
+		Button3D open = Button("ListOpen", gui, -20, 12, null, "");
+		Button3D[] items = { Button("Item1", gui, -20, 12, null, ""), Button("Item2", gui, -20, 12, null, ""), Button("Item3", gui, -20, 12, null, "") };
 		Enum list = Make("List", gui, Vector3.zero).AddComponent<Enum>();
 		list.menu = menu;
-		Set(list, "openButton", Button("ListOpen", gui, -20, 12, null, ""));
-		Button3D[] items = { Button("Item1", gui, -20, 12, null, ""), Button("Item2", gui, -20, 12, null, ""), Button("Item3", gui, -20, 12, null, "") };
+		Set(list, "openButton", open);
+		open.SendTime = 0.1f;
 		Set(list, "buttons", items);
 		Set(list, "slider", Show(Make("ListSlider", gui, new Vector3(-20, 7, 0.2f)), "ListBack").transform);
 		Set(list, "vint", Show(Make("ListScrew", gui, new Vector3(-23, 12, 0)), "Screw").transform);

@@ -10,6 +10,8 @@ using Xunit;
 /// Printed holds what the game printed.
 /// </summary>
 public abstract class Play : IDisposable {
+	/// <summary>Pulls that send the first spider of a level through each hole, onto the web, and onto the Comp.</summary>
+	public const string ToHole1 = "608 150", ToHole2 = "512 160", ToHole3 = "416 150", ToWeb = "560 200", ToComp = "470 205";
 	StringWriter output = new StringWriter();
 	TextWriter console = Console.Out;
 
@@ -45,6 +47,11 @@ public abstract class Play : IDisposable {
 		Run("click Play", "wait 2", "click Level" + level, "wait 6");
 	}
 
+	/// <summary>Takes the sling, pulls it to a screen point and lets go.</summary>
+	protected void Shoot(string pull) {
+		Run("down Sling", "wait 0.3", "move " + pull, "wait 1", "up");
+	}
+
 	protected void Run(params string[] lines) {
 		foreach (string line in lines) {
 			Player.Run(line);
@@ -57,5 +64,18 @@ public abstract class Play : IDisposable {
 
 	protected static T Find<T>(string name) where T : Component {
 		return Find(name).GetComponent<T>();
+	}
+
+	protected static string Texture(string name) {
+		return Find<Renderer>(name).sharedMaterial.mainTexture.name;
+	}
+}
+
+/// <summary>Counts the messages that a button sends it.</summary>
+public class Recorder : MonoBehaviour {
+	public int calls;
+
+	void Hit() {
+		calls++;
 	}
 }

@@ -90,7 +90,7 @@ namespace UnityEngine {
 			for (Type t = source.GetType(); t != typeof(Object); t = t.BaseType) {
 				bool engine = t.Namespace == "UnityEngine";
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.IsNotSerialized || !engine && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) {
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || !engine && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) {
 						continue;
 					}
 					object value = f.GetValue(source);
