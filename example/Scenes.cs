@@ -307,7 +307,10 @@ public static class Scenes {
 		Set(c, "parent", Show(Make("CompScreen", comp.transform, Vector3.zero), "CompOff").gameObject);
 		Set(c, "diskBone", Make("Disk", comp.transform, Vector3.up).transform);
 		LvacqiMeqena machine = Make("Machine", level.transform, new Vector3(-1, -0.4f, 2)).AddComponent<LvacqiMeqena>();
-		machine.gameObject.AddComponent<AudioSource>().clip = Clip("MachineSound");
+		AudioSource sound = machine.gameObject.AddComponent<AudioSource>();
+		sound.clip = Clip("MachineSound");
+		sound.loop = true;
+		sound.playOnAwake = false;
 		Set(machine, "door", Show(Make("Door", machine.transform, Vector3.zero), "Door").transform);
 		Set(machine, "baraban", Show(Make("Drum", machine.transform, Vector3.up), "Drum").transform);
 		Set(machine, "angle2", 80f);
