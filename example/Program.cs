@@ -10,7 +10,11 @@ public static class Program {
 		Player.Boot(args.Contains("--leap"));
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null) {
-			Player.Run(line);
+			try {
+				Player.Run(line);
+			} catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) {
+				Console.WriteLine("bad command: " + line);
+			}
 		}
 	}
 }

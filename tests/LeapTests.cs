@@ -51,6 +51,8 @@ public class LeapTests : Play {
 		Run("wait 0.2");
 		Assert.False(spider.rigidbody.isKinematic);
 		Assert.Contains("ShootWhenOutside", Printed);
+		Run("key Escape", "wait 2.5", "finger 0 150", "wait 0.1");
+		Assert.Single(Engine.Objects().FindAll(go => go.name == "LeapFinger(Clone)"));
 	}
 
 	[Fact]

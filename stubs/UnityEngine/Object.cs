@@ -36,10 +36,6 @@ namespace UnityEngine {
 			return !(a == b);
 		}
 
-		public override string ToString() {
-			return name;
-		}
-
 		/// <summary>
 		/// Clones the whole hierarchy under the object and wakes the copies; references inside it
 		/// point at the copies.
