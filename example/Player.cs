@@ -55,6 +55,10 @@ public static class Player {
 		case "show":
 			Show();
 			break;
+		case "leap":
+			LeapInput.m_controller.IsConnected = words[1] == "on";
+			Engine.Frame();
+			break;
 		default:
 			Console.WriteLine("unknown command: " + words[0]);
 			break;

@@ -102,6 +102,7 @@ public static class Scenes {
 		Renderer panel = Show(Make("WindowPanel", window.transform, Vector3.zero), "QuitWindow");
 		panel.transform.localScale = new Vector3(30, 16, 0.1f);
 		Button3D close = Button("Close", window.transform, -6, -4, window, "Close");
+		close.DefaultOption = ButtonOption.Up;
 		Button3D quit = Button("Quit", window.transform, 6, -4, window, "Quit");
 		quit.DefaultOption = ButtonOption.Click;
 		Set(window, "ren", new[] { panel, close.renderer, quit.renderer });
@@ -125,6 +126,7 @@ public static class Scenes {
 		menu.enums = new[] { list };
 		Slider3D slider = Make("Slider", gui, Vector3.zero).AddComponent<Slider3D>();
 		slider.button = Button("SliderKnob", gui, 10, -10, null, "");
+		slider.button.SendTime = 0;
 		slider.startPoint = Make("SliderStart", gui, new Vector3(0, -10, 0)).transform;
 		slider.endPoint = Make("SliderEnd", gui, new Vector3(20, -10, 0)).transform;
 		slider.maxValue = 100;
@@ -186,7 +188,7 @@ public static class Scenes {
 		Button("Levels", table.transform, -6, -5, table, "GoToLevels");
 		Set(table, "buttonGoNext", Button("Next", table.transform, 6, -5, table, "GoNextLevel"));
 		Button("Pause", gui, -24, 9, table, "Pause");
-		Button("Hint", gui, -24, 5, table, "TryMinus");
+		Button("Hint", gui, -24, 5, table, "TryMinus").DefaultOption = ButtonOption.Pressed;
 		table.TryCount = Text("HintCount", gui, -20, 5, "");
 		GameObject help = Make("HelpText", null, new Vector3(0, 15, 0));
 		HelpText helpText = help.AddComponent<HelpText>();

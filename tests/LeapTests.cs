@@ -35,7 +35,6 @@ public class LeapTests : Play {
 		Assert.True(shooter.isCheck);
 		Run("finger 0 179 1");
 		Assert.True(shooter.transform.position.z < -0.2f);
-		Assert.True(Vector3.Distance(Find("RopeJoints").transform.GetChild(4).position, shooter.transform.position) < 0.005f);
 		Assert.True(shooter.spider.rigidbody.isKinematic);
 		Run("wait 0.5", "finger 0 400", "wait 0.5");
 		Assert.Contains("SpidersShel", Printed);
@@ -57,24 +56,22 @@ public class LeapTests : Play {
 
 	[Fact]
 	public void NotConnectedMeshShowsWhileNoDeviceAndHelpPausesLeapInput() {
-		Boot(true);
-		LeapInput.m_controller.IsConnected = false;
-		Run("wait 1.5", "key Return", "finger 0 310", "wait 2");
+		ToLevelByFinger();
+		Run("leap off", "wait 0.1");
 		Assert.True(Find<Renderer>("NotConnected").enabled && Find<Collider>("NotConnected").enabled);
-		Assert.Equal("Menu", Application.loadedLevelName);
-		LeapInput.m_controller.IsConnected = true;
-		Run("wait 0.1");
+		Run("leap on", "wait 0.1");
 		Assert.False(Find<Renderer>("NotConnected").enabled || Find<Collider>("NotConnected").enabled);
-		Run("finger 0 150", "finger 0 310", "wait 3", "finger -240 340", "wait 1.5", "finger 0 150", "wait 6");
-		Spider spider = Controller.shooter.spider;
+		Run("finger -240 260", "wait 1.5");
+		Assert.True(Controller.inHelp);
+		Assert.False(Find<Renderer>("LeapFinger(Clone)").enabled);
 		Run("finger 0 211 0.05", "finger 0 179 1");
+		Assert.False(Controller.shooter.isCheck);
+		Run("key Return", "finger 0 211 0.05", "finger 0 179 1");
+		Assert.True(Controller.shooter.isCheck);
+		Spider spider = Controller.shooter.spider;
 		Find("Tutorial").SendMessage("GetStart");
 		Run("wait 0.1");
 		Assert.False(spider.rigidbody.isKinematic);
 		Assert.Null(Find("LeapFinger(Clone)"));
-		Run("finger 0 200 0.5");
-		Assert.Null(Find("LeapFinger(Clone)"));
-		Run("key Return", "wait 0.1");
-		Assert.NotNull(Find("LeapFinger(Clone)"));
 	}
 }

@@ -2,10 +2,6 @@ using UnityEngine;
 using Xunit;
 
 public class LevelSelectTests : Play {
-	void ToLevels() {
-		Run("wait 1.5", "key Return", "click Play", "wait 2");
-	}
-
 	[Fact]
 	public void LevelsShowNumbersAndStarsStayLockedUntilOpenedAndStartTheGame() {
 		Boot();

@@ -45,7 +45,9 @@ public class MenuTests : Play {
 		Assert.False(Engine.quit);
 		Run("click Close", "wait 1");
 		Assert.False(Find<Renderer>("WindowPanel").enabled || Find<Collider>("Quit").enabled || window.isOpen);
-		Run("key Escape", "wait 0.6", "click Quit", "wait 0.4");
+		Run("key Escape", "wait 0.6", "down Quit", "move 10 10", "up", "wait 0.4");
+		Assert.False(Engine.quit);
+		Run("click Quit", "wait 0.4");
 		Assert.True(Engine.quit);
 		ToMenu();
 		Run("key Escape", "wait 0.6", "key Escape");

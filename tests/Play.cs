@@ -41,10 +41,16 @@ public abstract class Play : IDisposable {
 		Run("wait 1.5", "key Return", "wait 0.1");
 	}
 
+	/// <summary>Skips the tutorial and goes to the level select.</summary>
+	protected void ToLevels() {
+		Run("wait 1.5", "key Return", "click Play", "wait 2");
+	}
+
 	/// <summary>Plays a level from the level select, until its first spider sits in the sling.</summary>
 	protected void ToLevel(int level) {
-		ToMenu();
-		Run("click Play", "wait 2", "click Level" + level, "wait 6");
+		Boot();
+		ToLevels();
+		Run("click Level" + level, "wait 6");
 	}
 
 	/// <summary>Takes the sling, pulls it to a screen point and lets go.</summary>
@@ -68,14 +74,5 @@ public abstract class Play : IDisposable {
 
 	protected static string Texture(string name) {
 		return Find<Renderer>(name).sharedMaterial.mainTexture.name;
-	}
-}
-
-/// <summary>Counts the messages that a button sends it.</summary>
-public class Recorder : MonoBehaviour {
-	public int calls;
-
-	void Hit() {
-		calls++;
 	}
 }

@@ -58,10 +58,7 @@ namespace UnityEngine {
 	}
 
 	public static class QualitySettings {
-		internal static int level;
-
 		public static void SetQualityLevel(int index) {
-			level = index;
 		}
 	}
 

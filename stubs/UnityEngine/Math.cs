@@ -67,11 +67,17 @@ namespace UnityEngine {
 
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
+		/// <summary>Kept at unit length, so that repeated turns do not drift.</summary>
 		public static Quaternion operator *(Quaternion a, Quaternion b) {
-			return new Quaternion(a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
-			                      a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
-			                      a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
-			                      a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+			return Normalize(new Quaternion(a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+			                                a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+			                                a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
+			                                a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z));
+		}
+
+		static Quaternion Normalize(Quaternion q) {
+			float m = (float)Math.Sqrt(Dot(q, q));
+			return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
 		}
 
 		public static Vector3 operator *(Quaternion q, Vector3 v) {
@@ -129,9 +135,7 @@ namespace UnityEngine {
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) {
 			t = Mathf.Clamp(t, 0, 1);
 			float s = Dot(a, b) < 0 ? -1 : 1;
-			Quaternion q = new Quaternion(a.x + (s * b.x - a.x) * t, a.y + (s * b.y - a.y) * t, a.z + (s * b.z - a.z) * t, a.w + (s * b.w - a.w) * t);
-			float m = (float)Math.Sqrt(Dot(q, q));
-			return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
+			return Normalize(new Quaternion(a.x + (s * b.x - a.x) * t, a.y + (s * b.y - a.y) * t, a.z + (s * b.z - a.z) * t, a.w + (s * b.w - a.w) * t));
 		}
 
 		internal static Quaternion LookRotation(Vector3 forward, Vector3 up) {
@@ -162,8 +166,8 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public const float PI = (float)Math.PI;
-		public const float Deg2Rad = PI / 180;
-		public const float Rad2Deg = 180 / PI;
+		internal const float Deg2Rad = PI / 180;
+		internal const float Rad2Deg = 180 / PI;
 
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
@@ -181,14 +185,10 @@ namespace UnityEngine {
 		public static int Range(int min, int max) {
 			return max <= min ? min : random.Next(min, max);
 		}
-
-		public static float Range(float min, float max) {
-			return min + (float)random.NextDouble() * (max - min);
-		}
 	}
 
 	public struct Color {
-		public float r, g, b, a;
+		public float r, a;
 
 		public static Color red { get { return new Color { r = 1, a = 1 }; } }
 	}

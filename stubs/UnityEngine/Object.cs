@@ -46,7 +46,6 @@ namespace UnityEngine {
 			GameObject copy = CloneTree(root, null, map);
 			copy.transform.position = root.transform.position;
 			copy.transform.rotation = root.transform.rotation;
-			copy.transform.localScale = root.transform.lossyScale;
 			copy.name = root.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> pair in map) {
 				if (pair.Key is Component && !(pair.Key is Transform)) {
@@ -112,11 +111,7 @@ namespace UnityEngine {
 			return value is Object && map.TryGetValue((Object)value, out copy) ? copy : value;
 		}
 
-		public static void Destroy(Object obj) {
-			Destroy(obj, 0);
-		}
-
-		public static void Destroy(Object obj, float t) {
+		public static void Destroy(Object obj, float t = 0) {
 			if (obj) {
 				Engine.destroying.Add(new KeyValuePair<Object, double>(obj, Engine.time + t));
 			}
@@ -212,7 +207,6 @@ namespace UnityEngine {
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
-		public string tag { get { return go.tag; } }
 
 		public T GetComponent<T>() where T : Component {
 			return go.GetComponent<T>();

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: box and sphere colliders, raycasts, and rigidbodies that fall, move
-// and report the colliders they start to touch (no bounce).
+// Stand-in for the Unity engine: box and sphere colliders, raycasts, and rigidbodies that fall, move,
+// report the colliders they start to touch and stop against those they keep touching (no bounce).
 using System;
 using System.Collections.Generic;
 
@@ -24,7 +24,6 @@ namespace UnityEngine {
 	public class Collision {
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
-		public Collider collider;
 	}
 
 	public enum ForceMode {
@@ -107,8 +106,9 @@ namespace UnityEngine {
 		public bool isKinematic;
 		public float mass = 1;
 		public Vector3 velocity;
+		/// <summary>The colliders it touches, with the frame in which each touch began.</summary>
 		[NonSerialized]
-		internal List<Collider> touching = new List<Collider>();
+		internal Dictionary<Collider, int> touching = new Dictionary<Collider, int>();
 
 		public void AddForce(Vector3 force) {
 			AddForce(force, ForceMode.Force);
@@ -150,7 +150,10 @@ namespace UnityEngine {
 			return found;
 		}
 
-		/// <summary>Moves each falling body in small steps and reports each collider it starts to touch.</summary>
+		/// <summary>
+		/// Moves each falling body in small steps and reports each collider it starts to touch; a body
+		/// that keeps moving into a collider that it touched in an earlier frame stops.
+		/// </summary>
 		internal static void Step() {
 			foreach (Rigidbody body in Live<Rigidbody>()) {
 				if (body.isKinematic) {
@@ -161,29 +164,38 @@ namespace UnityEngine {
 				Collider own = body.collider;
 				int steps = own ? (int)Mathf.Clamp((float)Math.Ceiling(body.velocity.magnitude * Time.deltaTime / own.radius), 1, 50) : 1;
 				for (int i = 0; i < steps && body && !body.isKinematic; i++) {
+					Vector3 before = body.transform.position;
 					body.transform.position += body.velocity * (Time.deltaTime / steps);
-					if (own && own.enabled) {
-						Touch(body, own);
+					if (own && own.enabled && Touch(body, own)) {
+						body.transform.position = before;
+						body.velocity = Vector3.zero;
+						break;
 					}
 				}
 			}
 		}
 
-		static void Touch(Rigidbody body, Collider own) {
+		static bool Touch(Rigidbody body, Collider own) {
+			bool blocked = false;
 			Vector3 centre = own.transform.position;
 			foreach (Collider other in Live<Collider>()) {
 				if (other.gameObject == body.gameObject || !own) {
 					continue;
 				}
-				bool touches = other.enabled && (other.ClosestPoint(centre) - centre).magnitude <= own.radius;
-				if (touches && !body.touching.Contains(other)) {
-					body.touching.Add(other);
-					Engine.Send(body.gameObject, "OnCollisionEnter", new Collision { gameObject = other.gameObject, collider = other });
-					Engine.Send(other.gameObject, "OnCollisionEnter", new Collision { gameObject = body.gameObject, collider = own });
+				Vector3 away = centre - other.ClosestPoint(centre);
+				bool touches = other.enabled && away.magnitude <= own.radius;
+				int began = 0;
+				if (touches && !body.touching.TryGetValue(other, out began)) {
+					body.touching[other] = Engine.frame;
+					Engine.Send(body.gameObject, "OnCollisionEnter", new Collision { gameObject = other.gameObject });
+					Engine.Send(other.gameObject, "OnCollisionEnter", new Collision { gameObject = body.gameObject });
 				} else if (!touches) {
 					body.touching.Remove(other);
+				} else if (began < Engine.frame && Vector3.Dot(body.velocity, away) < 0) {
+					blocked = true;
 				}
 			}
+			return blocked;
 		}
 	}
 }
