@@ -110,7 +110,7 @@ public static class Scenes {
 		Set(menu, "window", window);
 		DestroySplash splash = Tutorial(gui);
 		splash.gameObject.AddComponent<HideTutorial>();
-		Text("Title", gui, 0, 12, "Spider Sling", false).gameObject.AddComponent<TextHide>();
+		Text("Title", gui, 0, 12, "Spiders and webs", false).gameObject.AddComponent<TextHide>();
 		Text("Subtitle", gui, 0, 10, "Shoot the spiders through the webs", false).gameObject.AddComponent<TextHide>();
 		Button3D open = Button("ListOpen", gui, -20, 12, null, "");
 		Button3D[] items = { Button("Item1", gui, -20, 12, null, ""), Button("Item2", gui, -20, 12, null, ""), Button("Item3", gui, -20, 12, null, "") };
