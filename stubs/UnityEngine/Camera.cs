@@ -10,13 +10,7 @@ namespace UnityEngine {
 		/// <summary>The enabled camera tagged MainCamera.</summary>
 		public static Camera main {
 			get {
-				foreach (GameObject go in Engine.objects) {
-					Camera c = go.GetComponent<Camera>();
-					if (c && c.enabled && go.tag == "MainCamera") {
-						return c;
-					}
-				}
-				return null;
+				return Engine.Live<Camera>().Find(c => c.enabled && c.gameObject.tag == "MainCamera");
 			}
 		}
 

@@ -26,7 +26,7 @@ namespace UnityEngine {
 		internal static double time;
 		internal static int frame;
 		internal static object loading;
-		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static Dictionary<(Type, string, Type), MethodInfo> methods = new Dictionary<(Type, string, Type), MethodInfo>();
 
 		/// <summary>Destroys every object and forgets the scenes, resources, time, input and prefs.</summary>
 		public static void Reset() {
@@ -82,13 +82,13 @@ namespace UnityEngine {
 		public static void Frame() {
 			AwakePending();
 			frame++;
-			foreach (MonoBehaviour mb in Behaviours()) {
+			foreach (MonoBehaviour mb in Live<MonoBehaviour>()) {
 				if (mb && mb.enabled && !mb.started) {
 					mb.started = true;
 					Call(mb, "Start");
 				}
 			}
-			foreach (MonoBehaviour mb in Behaviours()) {
+			foreach (MonoBehaviour mb in Live<MonoBehaviour>()) {
 				if (mb && mb.enabled && mb.started) {
 					Call(mb, "Update");
 				}
@@ -122,12 +122,13 @@ namespace UnityEngine {
 			Input.Clear();
 		}
 
-		static List<MonoBehaviour> Behaviours() {
-			List<MonoBehaviour> list = new List<MonoBehaviour>();
+		/// <summary>The live components of that type in the scene.</summary>
+		internal static List<T> Live<T>() where T : Component {
+			List<T> list = new List<T>();
 			foreach (GameObject go in objects) {
 				foreach (Component c in go.components) {
-					if (c is MonoBehaviour) {
-						list.Add((MonoBehaviour)c);
+					if (c is T && c) {
+						list.Add((T)c);
 					}
 				}
 			}
@@ -239,7 +240,7 @@ namespace UnityEngine {
 		/// value where a value is given and fits, else one that takes none.
 		/// </summary>
 		internal static MethodInfo Method(Type type, string name, object value) {
-			string key = type.FullName + "." + name + "/" + (value == null ? "" : value.GetType().FullName);
+			(Type, string, Type) key = (type, name, value == null ? null : value.GetType());
 			MethodInfo found;
 			if (!methods.TryGetValue(key, out found)) {
 				for (int args = value == null ? 0 : 1; args >= 0 && found == null; args--) {

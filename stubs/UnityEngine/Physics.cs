@@ -124,23 +124,11 @@ namespace UnityEngine {
 	public static class Physics {
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
-		static List<T> Live<T>() where T : Component {
-			List<T> list = new List<T>();
-			foreach (GameObject go in Engine.objects) {
-				foreach (Component c in go.components) {
-					if (c is T && c) {
-						list.Add((T)c);
-					}
-				}
-			}
-			return list;
-		}
-
 		/// <summary>The nearest enabled collider on a layer in the mask, within the distance.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) {
 			hit = new RaycastHit();
 			bool found = false;
-			foreach (Collider c in Live<Collider>()) {
+			foreach (Collider c in Engine.Live<Collider>()) {
 				float d;
 				if (c.enabled && (layerMask & 1 << c.gameObject.layer) != 0 && c.Raycast(ray, out d) && d <= distance && (!found || d < hit.distance)) {
 					found = true;
@@ -155,7 +143,7 @@ namespace UnityEngine {
 		/// that keeps moving into a collider that it touched in an earlier frame stops.
 		/// </summary>
 		internal static void Step() {
-			foreach (Rigidbody body in Live<Rigidbody>()) {
+			foreach (Rigidbody body in Engine.Live<Rigidbody>()) {
 				if (body.isKinematic) {
 					body.touching.Clear();
 					continue;
@@ -178,7 +166,7 @@ namespace UnityEngine {
 		static bool Touch(Rigidbody body, Collider own) {
 			bool blocked = false;
 			Vector3 centre = own.transform.position;
-			foreach (Collider other in Live<Collider>()) {
+			foreach (Collider other in Engine.Live<Collider>()) {
 				if (other.gameObject == body.gameObject || !own) {
 					continue;
 				}
