@@ -364,6 +364,7 @@ public static class Scenes {
 		click.clip = Clip("Click");
 		Button3D button = go.AddComponent<Button3D>();
 		button.menu = menu;
+		button.ButtonName = name;
 		button.MessageObject = target;
 		button.Message = message;
 		button.DefaultOption = ButtonOption.Down;

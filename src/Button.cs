@@ -95,7 +95,7 @@ public abstract class Button : MonoBehaviour {
 			}
 		}
 		
-		if(ButtonName != string.Empty){
+		if(ButtonName == string.Empty){
 			ButtonName = name;
 		}
 		// A DefaultTexture replaces any switch texture chosen above.

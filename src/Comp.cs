@@ -32,7 +32,10 @@ public class Comp : MonoBehaviour
 	void Resset()
 	{
 		parent.renderer.material.mainTexture  = tex1;
-		light.enabled = false;
+		if(light)
+		{
+			light.enabled = false;
+		}
 	}
 
 	void Update () 

@@ -277,8 +277,8 @@ public class GameController : MonoBehaviour {
     private void AutoRotateCamera () {      
         isLandscape = Screen.width > Screen.height;
         if (!isLandscape) {
-            width = Screen.height;
-            height = Screen.width;
+            int width = Screen.height;
+            int height = Screen.width;
             float k = (float)width / height;
             if (mainCamera != null) {
                 mainCamera.fieldOfView = fieldOfView * k;
@@ -287,8 +287,8 @@ public class GameController : MonoBehaviour {
             Sqale = k;
         }
         else {
-            width = Screen.width;
-            height = Screen.height;
+            int width = Screen.width;
+            int height = Screen.height;
             float k = (float)width / height / ((float)startWidth/startHeight);
             Sqale = 1;
             if (mainCamera != null) {

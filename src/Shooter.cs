@@ -110,9 +110,10 @@ public class Shooter : MonoBehaviour
     #region Reset
     public void Reset() {
         // The static flag lets only one reset through per shot, which covers both a click and the
-        // timed GetReset.
+        // timed GetReset; a reset cancels the pending GetReset so it cannot reach the next shot.
         if (Spider.CanRessetOnClick) {
             Spider.CanRessetOnClick = false;
+            CancelInvoke("GetReset");
             // spiderNumber counts shots fired; once every prefab in spiders has been used, the
             // level ends.
             if (spiderNumber < spiders.Length)

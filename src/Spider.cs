@@ -261,7 +261,8 @@ public class Spider : MonoBehaviour
     }
     void DestroyGameObject() {
         // The trail is detached first so it stays behind and is removed by its own timer.
-        track.parent = ControllerGenerator.gameController.transform;
+        if (track)
+            track.parent = ControllerGenerator.gameController.transform;
         Destroy(gameObject);
     }
 

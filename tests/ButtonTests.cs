@@ -24,6 +24,8 @@ public class ButtonTests : Play {
 		Assert.Equal(new[] { "click", "down Play", "up" }, raised);
 		Assert.Equal("Play", Texture("Play"));
 		Assert.Equal(7, play.transform.localScale.x, 3);
+		play.ButtonName = "Start";
+		Assert.Equal("Start", ((Button)Object.Instantiate(play)).ButtonName);
 	}
 
 	[Fact]

@@ -11,9 +11,14 @@ public class ShootingTests : Play {
 	[Fact]
 	public void GameSceneMakesTheLevelAndRegistersTheGuiWithTheBestScoreAndTheMusicSilenced() {
 		Boot();
+		Screen.width = 800;
+		Screen.height = 600;
 		PlayerPrefs.SetInt("BestScore1", 250);
 		Run("wait 1.5", "key Return", "click Play", "wait 2", "click Level1", "wait 2.5");
 		Assert.NotNull(Find("Level_1(Clone)"));
+		Assert.Equal(60 * (1024f / 576) / (800f / 600), Camera.main.fieldOfView, 3);
+		Run("click Reload", "wait 2.5");
+		Assert.Equal(60 * (1024f / 576) / (800f / 600), Camera.main.fieldOfView, 3);
 		Assert.Same(Find<Camera>("GuiCamera"), Controller.gameGUICamera);
 		Assert.Equal("Best Score - 250", Find<TextMesh>("BestScore").text);
 		Assert.Equal("Score - 0", Find<TextMesh>("Score").text);
@@ -117,7 +122,7 @@ public class ShootingTests : Play {
 		Assert.Same(first, shooter.spider);
 		Run("wait 1", "click 5 5");
 		Assert.NotSame(first, shooter.spider);
-		Run("wait 5");
+		Run("wait 0.1", "click 5 5", "wait 0.1");
 		Spider second = shooter.spider;
 		Shoot(ToWeb);
 		Run("wait 4.5");
